@@ -1,0 +1,9 @@
+namespace Ace.Configuration
+{
+    /// <summary>
+    /// The configuration an application is built with.
+    /// </summary>
+    public interface IApplicationConfiguration
+    {
+    }
+}
