@@ -1,4 +1,5 @@
 using Ace.Configuration.Sources;
+using Ace.Values;
 using System;
 using System.Collections.Generic;
 
@@ -57,10 +58,10 @@ namespace Ace.Logging {
     /// loggerManager.RegisterLogger(consoleLogger);
     /// loggerManager.Info("Hello World", "LoggerManagerChannel");
     /// // Logs "Hello World -- Channel: LoggerManagerChannel."
-    /// appSettings.SetSetting(SettingsKey.IsLoggingOn, false.ToString());
+    /// appSettings.SetSetting(SettingsValueObject.ENABLE_LOGGING, false.ToString());
     /// loggerManager.Debug("Debug", "LoggerManagerChannel");
     /// // Logs Nothing
-    /// appSettings.SetSetting(SettingsKey.IsLoggingOn, true.ToString());
+    /// appSettings.SetSetting(SettingsValueObject.ENABLE_LOGGING, true.ToString());
     /// loggerManager.Warn("Warned!", "LoggerManagerChannel");
     /// // Logs "Warned! -- Channel: LoggerManagerChannel."
     /// </code>
@@ -188,7 +189,7 @@ namespace Ace.Logging {
 
     private void OnApplicationSettingChanged(string key) {
       // Changes to any other key are ignored, so unrelated settings never touch the cached state.
-      if (key != SettingsKey.IsLoggingOn) {
+      if (key != SettingsValueObject.ENABLE_LOGGING) {
         return;
       }
 
@@ -197,7 +198,7 @@ namespace Ace.Logging {
 
     private bool CheckIsLoggingOn() {
       // With no source, logging counts as off instead of failing on a missing setting.
-      return appSettingsSource != null && appSettingsSource.GetSetting<bool>(SettingsKey.IsLoggingOn);
+      return appSettingsSource != null && appSettingsSource.GetSetting<bool>(SettingsValueObject.ENABLE_LOGGING);
     }
   }
 }
