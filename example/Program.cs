@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
 using Ace;
+using Ace.Configuration.Sources;
 using Ace.Hashing;
+using Ace.Logging;
+using Ace.Values;
 
 var original = new object[] { "apple", "pear", "plum" };
 var updated = new object[] { "pear", "plum", "cherry" };
@@ -11,3 +14,13 @@ Console.WriteLine("Removed: " + string.Join(", ", diff.Removed.Cast<object>()));
 Console.WriteLine("Existing: " + string.Join(", ", diff.Existing.Cast<object>()));
 
 Console.WriteLine("Hash of \"Some\" with seed 42: " + HashingUtils.HashWithSeed("Some", 42));
+
+var appSettings = new AppSettingsSource();
+appSettings.SetSetting(SettingsValueObject.ENABLE_LOGGING, true.ToString());
+var loggerManager = new LoggerManager();
+loggerManager.SetAppSettingsSource(appSettings);
+loggerManager.RegisterLogger(new ConsoleLogger());
+loggerManager.Info("Hello World", "LoggerManagerChannel");
+appSettings.SetSetting(SettingsValueObject.ENABLE_LOGGING, false.ToString());
+loggerManager.Debug("Not shown while logging is off", "LoggerManagerChannel");
+loggerManager.Error("Errors are shown while logging is off", "LoggerManagerChannel");
