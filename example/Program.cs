@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Ace;
 using Ace.Configuration.Sources;
+using Ace.Container;
 using Ace.Hashing;
 using Ace.Logging;
 using Ace.Values;
@@ -24,3 +25,10 @@ loggerManager.Info("Hello World", "LoggerManagerChannel");
 appSettings.SetSetting(SettingsValueObject.ENABLE_LOGGING, false.ToString());
 loggerManager.Debug("Not shown while logging is off", "LoggerManagerChannel");
 loggerManager.Error("Errors are shown while logging is off", "LoggerManagerChannel");
+
+var container = new Container();
+container.AddSingletonInstance(typeof(ITypeRegister), new TypeRegister());
+container.AddAliasedWithLifetime(typeof(IHashingUtils), typeof(WrappedHashingUtils), "hashing", LifetimeScopeEnum.Singleton);
+var hashing = (IHashingUtils)container.GetAliasedService("hashing");
+Console.WriteLine("Resolved by alias \"hashing\": " + hashing.GetType().Name + ", hash of \"Some\" with seed 42: " + hashing.HashWithSeed("Some", 42));
+Console.WriteLine("Resolved by alias \"unknown\": " + (container.GetAliasedService("unknown") ?? "null"));
