@@ -183,8 +183,8 @@ namespace Ace
 
         public static bool Remove(Array array, object value)
         {
-            // Arrays are fixed size, so IList.Remove throws NotSupportedException when the value
-            // is found; only the not-found path returns normally.
+            // Arrays are fixed size, so the elements after the value move down one place and the
+            // last position is cleared.
             var list = (IList)array;
             var index = list.IndexOf(value);
 
@@ -193,7 +193,8 @@ namespace Ace
                 return false;
             }
 
-            list.Remove(value);
+            Array.Copy(array, index + 1, array, index, array.Length - index - 1);
+            Array.Clear(array, array.Length - 1, 1);
 
             return true;
         }

@@ -99,6 +99,8 @@ namespace Ace.Tests
             Assert.False(ArrayUtils.IsNullOrEmpty(values));
             Assert.Equal(3, ArrayUtils.GetLength(values));
             Assert.False(ArrayUtils.Remove(values, "z"));
+            Assert.True(ArrayUtils.Remove(values, "a"));
+            Assert.Equal(new object[] { "b", "c", null }, values);
         }
     }
 }
