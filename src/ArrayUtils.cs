@@ -146,6 +146,8 @@ namespace Ace
     /// </summary>
     public static class ArrayUtils
     {
+        private static readonly object NullKey = new object();
+
         /// <summary>
         /// Tells if the array is null or empty.
         /// </summary>
@@ -383,14 +385,15 @@ namespace Ace
             var e = array.GetEnumerator();
             while (e.MoveNext())
             {
-                // Dictionary keys may not be null, so an array holding null throws at this point.
-                if (result.ContainsKey(e.Current))
+                // Dictionary keys may not be null, so null elements are counted under NullKey.
+                var key = e.Current ?? NullKey;
+                if (result.ContainsKey(key))
                 {
-                    result[e.Current] += 1;
+                    result[key] += 1;
                 }
                 else
                 {
-                    result[e.Current] = 1;
+                    result[key] = 1;
                 }
             }
 

@@ -39,6 +39,8 @@ namespace Ace.Tests
             Assert.True(ArrayUtils.CompareIgnoreOrder(new[] { "a", "b", "a" }, new[] { "b", "a", "a" }));
             Assert.False(ArrayUtils.CompareIgnoreOrder(new[] { "a", "a", "b" }, new[] { "a", "b", "b" }));
             Assert.False(ArrayUtils.CompareIgnoreOrder(new[] { "a" }, new[] { "a", "a" }));
+            Assert.True(ArrayUtils.CompareIgnoreOrder(new[] { null, "a" }, new[] { "a", null }));
+            Assert.False(ArrayUtils.CompareIgnoreOrder(new[] { null, "a" }, new[] { "a", "a" }));
         }
 
         [Fact]
