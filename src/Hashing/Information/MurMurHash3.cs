@@ -88,10 +88,9 @@ namespace Ace.Hashing.Information {
     /// Multiplication in two halves that wraps modulo 2^32, so the result stays within uint.
     /// </summary>
     private uint MultiplyMurMur(uint a, uint b) {
-      var ah = a & 0xFFFF;
-      var al = a >> 16;
-      var calc = ah * b + ((al * b & 0xFFFF) << 16) | 0U;
-      return calc;
+      var low = a & 0xFFFF;
+      var high = a >> 16;
+      return low * b + ((high * b & 0xFFFF) << 16);
     }
   }
 }
