@@ -49,11 +49,9 @@ namespace Ace
                 return null;
             }
 
-            var results = new ArrayComparisonResults(ListUtils.CastToArray(_added),
+            return new ArrayComparisonResults(ListUtils.CastToArray(_added),
                 ListUtils.CastToArray(_removed),
                 ListUtils.CastToArray(_existing));
-
-            return results;
         }
 
         private bool HaveValues(List<object> list)

@@ -18,9 +18,7 @@ namespace Ace
         /// </summary>
         public static T GetRequiredServiceAsT<T>(this IServiceProvider serviceProvider)
         {
-            // The object cast makes the unboxing or reference cast explicit; a mismatched type
-            // throws InvalidCastException.
-            return (T)(object)serviceProvider.GetRequiredService(typeof(T));
+            return (T)serviceProvider.GetRequiredService(typeof(T));
         }
 
         [Obsolete("Use GetService(System.Type)", false)]

@@ -66,8 +66,7 @@ namespace Ace.Hashing {
     public static uint HashWithSeed(string data, uint seed) {
       // A new instance per call, so the process-wide seeded Algorithm is never touched. The same
       // data and seed always give the same result.
-      IHashingAlgorithm algorithm = new MurMurHash3(seed);
-      return algorithm.Hash(data);
+      return new MurMurHash3(seed).Hash(data);
     }
   }
 }

@@ -1,5 +1,3 @@
-using System.Runtime.Versioning;
-
 namespace Ace.Hashing {
   /// <summary>
   /// A thin instance wrapper over the static HashingUtils, so callers can depend on IHashingUtils.
