@@ -619,11 +619,11 @@ namespace Ace.Manifests
 {
 	public interface ILibraryManifestProperties
 	{
-		[ScriptNameAttribute(PreserveCase = true, PreserveName = true)]
+		[ScriptName(PreserveCase = true, PreserveName = true)]
 		[ScriptField]
 		string Name { get; }
 
-		[ScriptNameAttribute(PreserveCase = true, PreserveName = true)]
+		[ScriptName(PreserveCase = true, PreserveName = true)]
 		[ScriptField]
 		string Version { get; }
 	}

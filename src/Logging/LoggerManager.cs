@@ -39,7 +39,7 @@ namespace Ace.Logging {
     private bool isLoggingOn;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="T:LoggerManager" />
+    /// Initializes a new instance of the <see cref="LoggerManager" />
     /// </summary>
     public LoggerManager() {
       loggers = new List<ILogger>();
@@ -181,8 +181,8 @@ namespace Ace.Logging {
 
       // The count is read once, so a logger registered from inside a log call does not receive the
       // current message.
-      var noLoggers = loggers.Count;
-      for (var i = 0; i < noLoggers; i++) {
+      var loggerCount = loggers.Count;
+      for (var i = 0; i < loggerCount; i++) {
         log(loggers[i]);
       }
     }
