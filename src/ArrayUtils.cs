@@ -362,8 +362,7 @@ namespace Ace
                     return false;
                 }
 
-                // Both values are boxed ints taken from the dictionaries, so != compares
-                // references; only counts cached by the runtime compare equal here.
+                // Each element must occur as often in both arrays.
                 if (firstDictionnaryItem.Value != secondDictionnary[firstDictionnaryItem.Key])
                 {
                     return false;
